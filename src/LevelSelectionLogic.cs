@@ -209,3 +209,15 @@ public class LevelSettings
 	public Sprite TwoStars;
 	public Sprite ThreeStars;
 }
+
+[Serializable]
+public class LevelList
+{
+	public int LevelIndex;
+	public bool isFinished;
+	public int starsCount;
+	public bool unlocked;
+	public SpriteRenderer Stats;
+	public SpriteRenderer LevelObject;
+	public LevelSettings levelSettings;
+}
