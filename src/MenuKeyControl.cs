@@ -147,12 +147,31 @@ public class MenuKeyControl : MonoBehaviour
             }
         }
 
+        // The arrow keys step to the selected button's neighbour, at most once per SelectTimer.
+        SelectTimer -= Time.deltaTime;
+        if (SelectTimer <= 0)
+        {
+            MenuButton selected = TargetButton.GetComponent<MenuButton>();
+            GameObject next = null;
+            if (Input.GetAxis("Vertical") > 0) next = selected.ButtonUp;
+            else if (Input.GetAxis("Vertical") < 0) next = selected.ButtonDown;
+            else if (Input.GetAxis("Horizontal") < 0) next = selected.ButtonLeft;
+            else if (Input.GetAxis("Horizontal") > 0) next = selected.ButtonRight;
+            if (next)
+            {
+                SelectButton(next);
+                SelectTimer = 0.2f;
+            }
+        }
+
 
     }
 
     public void SelectButton(GameObject Button)
     {
-       
+        TargetButton.GetComponent<MenuButton>().UnSelect();
+        TargetButton = Button;
+        TargetButton.GetComponent<MenuButton>().Select();
     }
 
     public void ToOptions()
