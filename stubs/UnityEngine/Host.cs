@@ -78,6 +78,7 @@ namespace UnityEngine
                 }
                 foreach (var script in running)
                     Call(script, "Update");
+                // A wait counts scaled time; the small tolerance absorbs the rounding of summed float steps.
                 foreach (var routine in routines.ToList())
                 {
                     if (!routine.owner)
