@@ -51,9 +51,12 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>Where a world point shows on the screen, in pixels, with the menu's camera at the origin.</summary>
-    public static Vector3 ScreenPoint(Vector3 world) =>
-        new Vector3(Screen.width / 2f + world.x * Screen.height / 10f, Screen.height / 2f + world.y * Screen.height / 10f, 0);
+    /// <summary>Where a world point shows on the screen, in pixels, through the main camera.</summary>
+    public static Vector3 ScreenPoint(Vector3 world)
+    {
+        Vector3 view = Camera.main.WorldToViewportPoint(world);
+        return new Vector3(view.x * Screen.width, view.y * Screen.height, 0);
+    }
 
     static Sprite Art(string name) => new Sprite { name = name };
 
