@@ -11,7 +11,7 @@ Host.Play(Scenes.Build);
 Host.Frame();
 Report("the main menu started");
 
-Press("Submit");
+Host.Press("Submit");
 Report("Submit on Start_Game");
 
 Host.Frame(10);
@@ -20,7 +20,7 @@ Host.Frame(25);
 CrossPlatformInputManager.SetButtonUp("HorizontalR");
 Report("held the on-screen right button for half a second");
 
-Press("Jump");
+Host.Press("Jump");
 Report("jumped");
 
 foreach (var coin in Scenes.level.Coins)
@@ -44,18 +44,11 @@ Host.Collide(Player(), Scenes.level.Spikes);
 Host.Frame(50);
 Report("touched the Death object and waited");
 
-Press("Pause");
+Host.Press("Pause");
 Report("Pause");
-Press("Restart");
+Host.Press("Restart");
 Host.Frame();
 Report("Restart while paused");
-
-static void Press(string button)
-{
-    Input.Press(button);
-    Host.Frame();
-    Input.Release(button);
-}
 
 static GameObject Player() => Camera.main.GetComponent<newcam>().target.gameObject;
 

@@ -43,17 +43,9 @@ public abstract class GameTest
 
     protected static bool Played(string clip) => AudioSource.OneShots.Any(c => c && c.name == clip);
 
-    /// <summary>Presses a button for one frame.</summary>
-    protected static void Press(string button)
-    {
-        Input.Press(button);
-        Host.Frame();
-        Input.Release(button);
-    }
-
     protected static void Click(GameObject target)
     {
         target.SendMessage("OnMouseEnter");
-        Press("Mouse0");
+        Host.Press("Mouse0");
     }
 }

@@ -17,7 +17,7 @@ public class LevelTests : GameTest
         Assert.Equal(-10, rig.velocity.x);
         Assert.Equal(-1, rig.transform.localScale.x);
         CrossPlatformInputManager.SetButtonUp("HorizontalL");
-        Press("Jump");
+        Host.Press("Jump");
         Assert.Equal(13.6f, rig.velocity.y, 3);
     }
 
@@ -26,11 +26,11 @@ public class LevelTests : GameTest
     {
         PlayLevel();
         var rig = Player.GetComponent<Rigidbody2D>();
-        Press("Pause");
-        Press("Jump");
+        Host.Press("Pause");
+        Host.Press("Jump");
         Assert.Equal(0, rig.velocity.y);
-        Press("Pause");
-        Press("Jump");
+        Host.Press("Pause");
+        Host.Press("Jump");
         Assert.Equal(13.6f, rig.velocity.y, 3);
         rig.velocity = new Vector2(0, 0);
         rig.transform.position = new Vector3(0, 0, 0);
@@ -47,7 +47,7 @@ public class LevelTests : GameTest
         PlayLevel();
         var ball = Player.GetComponent<BallChar>();
         var rig = ball.GetComponent<Rigidbody2D>();
-        Press("Submit");
+        Host.Press("Submit");
         Assert.Null(Find("TouchControls"));
         ball.LockMove = true;
         Input.SetAxis("Horizontal", 0.5f);

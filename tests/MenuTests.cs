@@ -110,14 +110,14 @@ public class MenuTests : GameTest
     public void J7_LevelButtonsLoadTheirScenesOnAClick()
     {
         PlayLevel();
-        Press("Pause");
+        Host.Press("Pause");
         Click(Find("ToMenu"));
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(0, SceneIndex);
 
         var select = Scenes.Make("Select", 0, 0).AddComponent<SelectLevel>();
         select.level = 2;
-        Press("Mouse0");
+        Host.Press("Mouse0");
         Assert.Equal(2, SceneIndex);
 
         Host.Play(Scenes.Build, 3);
@@ -147,11 +147,11 @@ public class MenuTests : GameTest
         Host.Frame(10);
         Assert.Equal("Options", keys.TargetButton.name);
         Input.SetAxis("Vertical", 0);
-        Press("Submit");
+        Host.Press("Submit");
         Assert.True(keys.SubMenu);
         Assert.Same(keys.OptionsButton, keys.TargetButton);
         Assert.True(keys.ButtonsAnimator.GetBool("ToOptions"));
-        Press("Cancel");
+        Host.Press("Cancel");
         Assert.False(keys.SubMenu);
         Assert.Same(keys.MainButton, keys.TargetButton);
     }
@@ -200,7 +200,7 @@ public class MenuTests : GameTest
         Assert.Equal(0.5f, AudioListener.volume);
         var exit = Scenes.Make("Exit", 0, 0);
         exit.AddComponent<Exit>();
-        Press("Mouse0");
+        Host.Press("Mouse0");
         Assert.False(Application.quitRequested);
         Click(exit);
         Assert.True(Application.quitRequested);
@@ -301,14 +301,14 @@ public class MenuTests : GameTest
     public void J10_PauseStopsTimeAndRestartWhilePausedGoesToAnUnpausedMainMenu()
     {
         PlayLevel();
-        Press("Pause");
+        Host.Press("Pause");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Find("PauseMenu"));
-        Press("Pause");
+        Host.Press("Pause");
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Find("PauseMenu"));
-        Press("Pause");
-        Press("Restart");
+        Host.Press("Pause");
+        Host.Press("Restart");
         Assert.Equal(0, SceneIndex);
         Host.Frame();
         Assert.Equal(1, Time.timeScale);
@@ -318,16 +318,16 @@ public class MenuTests : GameTest
     public void J10_RestartWhileRunningReloads_ContinueResumes_ReplayReloadsUnpaused()
     {
         var level = PlayLevel();
-        Press("Restart");
+        Host.Press("Restart");
         Assert.NotSame(level, Scenes.level);
         Assert.Equal(1, SceneIndex);
         Host.Frame();
-        Press("Pause");
+        Host.Press("Pause");
         Click(Find("Continue"));
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Find("PauseMenu"));
         level = Scenes.level;
-        Press("Pause");
+        Host.Press("Pause");
         Click(Find("Replay"));
         Assert.Equal(1, Time.timeScale);
         Assert.NotSame(level, Scenes.level);
@@ -341,16 +341,16 @@ public class MenuTests : GameTest
         var animator = pause.AddComponent<Animator>();
         pause.AddComponent<Pause>();
         Host.Frame();
-        Press("Restart");
+        Host.Press("Restart");
         Assert.Equal(3, SceneIndex);
-        Press("Pause");
+        Host.Press("Pause");
         Assert.True(animator.GetBool("Show"));
         Assert.Equal((0f, CursorLockMode.None, true), (Time.timeScale, Cursor.lockState, Cursor.visible));
-        Press("Pause");
+        Host.Press("Pause");
         Assert.True(animator.GetBool("Hide"));
         Assert.Equal((1f, CursorLockMode.Locked, false), (Time.timeScale, Cursor.lockState, Cursor.visible));
-        Press("Pause");
-        Press("Restart");
+        Host.Press("Pause");
+        Host.Press("Restart");
         Assert.Equal(0, SceneIndex);
     }
 }

@@ -99,6 +99,14 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Holds a button (see Input) for one frame.</summary>
+        public static void Press(string button)
+        {
+            Input.Press(button);
+            Frame();
+            Input.Release(button);
+        }
+
         /// <summary>A trigger contact (or its exit, by message name) as the engine reports it to both sides.</summary>
         public static void Trigger(GameObject a, GameObject b, string message = "OnTriggerEnter2D")
         {
