@@ -16,13 +16,20 @@ public class LevelTests : GameTest
         Host.Frame(8);
         Assert.Equal(-10, rig.velocity.x);
         Assert.Equal(-1, rig.transform.localScale.x);
+        // Right wins while both are held.
+        CrossPlatformInputManager.SetButtonDown("HorizontalR");
+        Host.Frame();
+        Assert.Equal((10f, 1f), (rig.velocity.x, rig.transform.localScale.x));
         CrossPlatformInputManager.SetButtonUp("HorizontalL");
+        CrossPlatformInputManager.SetButtonUp("HorizontalR");
+        // A jump clears the fall speed first.
+        rig.velocity = new Vector2(0, -5);
         Host.Press("Jump");
         Assert.Equal(13.6f, rig.velocity.y, 3);
     }
 
     [Fact]
-    public void J1_NoJumpWhilePausedOrWithinHalfASecond()
+    public void J1_NoJumpWhilePausedWithinHalfASecondOrInTheAir()
     {
         PlayLevel();
         var rig = Player.GetComponent<Rigidbody2D>();
@@ -39,6 +46,10 @@ public class LevelTests : GameTest
         Assert.Equal(0, rig.velocity.y);
         Host.Frame(6);
         Assert.Equal(13.6f, rig.velocity.y, 3);
+        rig.velocity = new Vector2(0, 0);
+        rig.transform.position = new Vector3(0, 5, 0);
+        Host.Frame(30);
+        Assert.Equal(0, rig.velocity.y);
     }
 
     [Fact]
@@ -94,11 +105,15 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J2_WithoutASkinThePlayerStays_ThreeSavedStarsHideTheCounter_FourByThreeLetterboxes()
+    public void J2_WithoutASkinThePlayerStays_ThreeSavedStarsHideTheCounter_NoTouchControlNoButtons_FourByThreeLetterboxes()
     {
         PlayerPrefs.SetInt("startsCount1", 3);
         Screen.SetResolution(1024, 768, false);
-        var level = PlayLevel(1);
+        Host.Play(Scenes.Build, 1);
+        var level = Scenes.level;
+        level.Camera.GetComponent<newcam>().TouchControl = false;
+        Host.Frame();
+        Assert.Null(Find("TouchControls"));
         Assert.Same(level.Player, Player);
         Assert.False(Player.GetComponent<BallChar>().Coins_UI);
         var view = level.Camera.GetComponent<Camera>().rect;

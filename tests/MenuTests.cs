@@ -66,7 +66,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_SavedProgressSetsTheLevelIconsAndATapLoadsAnUnlockedLevel()
+    public void J7_SavedProgressSetsTheLevelIcons_ALongPressLoadsNothingButTheNextTapLoads()
     {
         Data.SaveData(1, true, 3);
         var levels = PlayMenu().Levels;
@@ -76,6 +76,8 @@ public class MenuTests : GameTest
         Assert.True(second.Stats.gameObject.activeSelf);
         Assert.Equal("LevelUnlocked", second.LevelObject.sprite.name);
         Assert.Equal((3f, 2), (levels.TotalStars, levels.LastScene));
+        Tap(second.LevelObject, 13);
+        Assert.Equal(0, SceneIndex);
         Tap(second.LevelObject, 5);
         Assert.Equal(2, SceneIndex);
     }
@@ -90,13 +92,12 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_LockedLevelsAndLongPressesLoadNothing_LevelTriggerLoadsAnUnlockedOne()
+    public void J7_LockedLevelsLoadNothing_LevelTriggerLoadsAnUnlockedOne()
     {
         var levels = PlayMenu().Levels.levelList;
         Assert.False(levels[1].Stats.gameObject.activeSelf);
         Assert.Equal("LevelLocked", levels[1].LevelObject.sprite.name);
         Tap(levels[1].LevelObject, 2);
-        Tap(levels[0].LevelObject, 13);
         var triggers = Scenes.menu.Buttons.Where(button => button.TriggerName == "LevelTrigger").ToList();
         triggers[1].Trigger();
         Host.Frame();
@@ -139,13 +140,20 @@ public class MenuTests : GameTest
     public void J8_ArrowsMoveTheSelection_SubmitOpensOptions_CancelReturns()
     {
         var keys = PlayMenu().Keys;
+        var first = keys.TargetButton.GetComponent<Animator>();
         Input.SetAxis("Vertical", -1);
         Host.Frame();
         Assert.Equal("Levels", keys.TargetButton.name);
+        Assert.True(first.GetBool("UnSelect") && keys.TargetButton.GetComponent<Animator>().GetBool("Select"));
         Host.Frame(5);
         Assert.Equal("Levels", keys.TargetButton.name);
         Host.Frame(10);
         Assert.Equal("Options", keys.TargetButton.name);
+        Input.SetAxis("Vertical", 1);
+        Host.Frame(11);
+        Assert.Equal("Levels", keys.TargetButton.name);
+        Input.SetAxis("Vertical", -1);
+        Host.Frame(11);
         Input.SetAxis("Vertical", 0);
         Host.Press("Submit");
         Assert.True(keys.SubMenu);
@@ -157,7 +165,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_SubmenusSelectTheirFirstButtonAndTheirBackButtonsReturn()
+    public void J8_SubmenusSelectTheirFirstButton_LeftAndRightMove_BackButtonsAndCancelReturn()
     {
         var menu = PlayMenu();
         var keys = menu.Keys;
@@ -166,11 +174,17 @@ public class MenuTests : GameTest
         Assert.True(keys.LevelsTarget.GetBool("Show"));
         Input.SetAxis("Horizontal", 1);
         Host.Frame();
-        Input.SetAxis("Horizontal", 0);
         Assert.Same(keys.LevelButton.GetComponent<MenuButton>().ButtonRight, keys.TargetButton);
-        menu.Button("BackLVL").Trigger();
+        Input.SetAxis("Horizontal", -1);
+        Host.Frame(11);
+        Input.SetAxis("Horizontal", 0);
+        Assert.Same(keys.LevelButton, keys.TargetButton);
+        Host.Press("Cancel");
         Assert.Same(keys.MainButton, keys.TargetButton);
         Assert.True(keys.LevelsTarget.GetBool("Hide"));
+        menu.Button("Levels").Trigger();
+        menu.Button("BackLVL").Trigger();
+        Assert.Same(keys.MainButton, keys.TargetButton);
 
         menu.Button("Controls").Trigger();
         Assert.Same(keys.ControlsButton, keys.TargetButton);
@@ -180,6 +194,9 @@ public class MenuTests : GameTest
         Host.Frame();
         Assert.Same(keys.MainButton, keys.TargetButton);
         Assert.Null(Find("Spring"));
+        menu.Button("Controls").Trigger();
+        menu.Button("BackCtrl").Trigger();
+        Assert.Same(keys.MainButton, keys.TargetButton);
 
         menu.Button("ToCustom").Trigger();
         Assert.Same(keys.CustomButton, keys.TargetButton);
@@ -350,6 +367,7 @@ public class MenuTests : GameTest
         Assert.True(animator.GetBool("Hide"));
         Assert.Equal((1f, CursorLockMode.Locked, false), (Time.timeScale, Cursor.lockState, Cursor.visible));
         Host.Press("Pause");
+        Assert.True(Cursor.visible);
         Host.Press("Restart");
         Assert.Equal(0, SceneIndex);
     }
