@@ -203,6 +203,7 @@ public class MenuKeyControl : MonoBehaviour
     {
         ButtonsAnimator.SetTrigger("ToMain");
         Destroy(SpringObjV);
+        Destroy(TrBoyV);
        
         SelectButton(MainButton);
         SubMenu = false;
@@ -395,6 +396,7 @@ public class MenuKeyControl : MonoBehaviour
             GameObject SkinChange = Instantiate(CustomSkin[currentSkin], CandyBoy.transform.position, Quaternion.identity);
             Destroy(CandyBoy);
             CandyBoy = SkinChange;
+            CandyBoy.GetComponent<BallChar>().LockMove = true;
 
 
             // Saved immediately, because Start reads these keys in the next session.

@@ -128,8 +128,11 @@ public class newcam : MonoBehaviour
 			// Submit switches the player to analog input and removes the touch controls.
 			if(Input.GetButtonDown("Submit"))
 			{
-				target.GetComponent<BallChar>().Gamepad = true;
-				target.GetComponent<BallChar>().LockMove = false;
+				if(target)
+				{
+					target.GetComponent<BallChar>().Gamepad = true;
+					target.GetComponent<BallChar>().LockMove = false;
+				}
 				Destroy(TouchControlObjV);
 			}
 		}

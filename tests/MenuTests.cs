@@ -197,6 +197,8 @@ public class MenuTests : GameTest
         menu.Button("Controls").Trigger();
         menu.Button("BackCtrl").Trigger();
         Assert.Same(keys.MainButton, keys.TargetButton);
+        Host.Frame();
+        Assert.Null(Find("DemoBoy"));
 
         menu.Button("ToCustom").Trigger();
         Assert.Same(keys.CustomButton, keys.TargetButton);
