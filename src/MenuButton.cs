@@ -234,7 +234,7 @@ public class MenuButton : MonoBehaviour
 
     void AMute()
     {
-        audioSource.mute = !audioSource.mute; ;
+        audioSource.mute = !audioSource.mute;
     }
 
     void Volume()

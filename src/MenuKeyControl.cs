@@ -334,7 +334,6 @@ public class MenuKeyControl : MonoBehaviour
         }
 
 
-        string possession = "Poss" + currentAtt;
         // Here an attachment counts as owned only when its key is exactly 1.
         if (PlayerPrefs.GetInt("CustomItem" + currentAtt) == 1)
         {
@@ -363,7 +362,6 @@ public class MenuKeyControl : MonoBehaviour
             currentAtt--;
         }
 
-        string possession = "Poss" + currentAtt;
 
 
         if (PlayerPrefs.GetInt("CustomItem" + currentAtt) == 1)

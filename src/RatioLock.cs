@@ -7,7 +7,7 @@ public class RatioLock : MonoBehaviour {
         // Target aspect is 16:10. On a 16:9 window, window is 1.778 and inset is 1.111, so the
         // viewport gets width 0.9 and x 0.05 (pillarbox).
         float target = 1.6f;
-        float window = (float)Screen.width / (float)Screen.height;
+        float window = (float)Screen.width / Screen.height;
         float inset = window / target;
         Camera cam = GetComponent<Camera>();
         // Windows narrower than 1.6 are letterboxed. On 4:3, inset is 0.833, so height is 0.833

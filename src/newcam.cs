@@ -42,11 +42,11 @@ public class newcam : MonoBehaviour
 		// so everything below uses the new instance, which must carry a BallChar.
 		if(Global.Skin != null)
 		{
-			GameObject n = Instantiate(Global.Skin, target.transform.position, Quaternion.identity);
+			GameObject player = Instantiate(Global.Skin, target.transform.position, Quaternion.identity);
 			
 			Destroy( target.gameObject );
 			
-			target = n.transform;
+			target = player.transform;
 		}
 		
 		if(Global.Att != null)
