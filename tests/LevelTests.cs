@@ -6,7 +6,7 @@ using Xunit;
 public class LevelTests : GameTest
 {
     [Fact]
-    public void J1_OnScreenButtonsRunAfterTheCooldownAndJumpStartsFromTheGround()
+    public void OnScreenButtonsRunAfterTheCooldownAndJumpStartsFromTheGround()
     {
         Host.Play(Scenes.Build, 1);
         var rig = Scenes.level.Player.GetComponent<Rigidbody2D>();
@@ -29,7 +29,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J1_NoJumpWhilePausedWithinHalfASecondOrInTheAir()
+    public void NoJumpWhilePausedWithinHalfASecondOrInTheAir()
     {
         PlayLevel();
         var rig = Player.GetComponent<Rigidbody2D>();
@@ -53,7 +53,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J1_AfterSubmitTheTiltDrivesThePlayerUnlessMovementIsLocked()
+    public void AfterSubmitTheTiltDrivesThePlayerUnlessMovementIsLocked()
     {
         PlayLevel();
         var ball = Player.GetComponent<BallChar>();
@@ -71,7 +71,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J2_TheChosenSkinReplacesThePlayerAndTheCameraFollowsIt()
+    public void TheChosenSkinReplacesThePlayerAndTheCameraFollowsIt()
     {
         Global.Skin = Host.Prefab(Scenes.Player("Skin", 0, 0));
         Global.Att = new Sprite { name = "Hat" };
@@ -105,7 +105,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J2_WithoutASkinThePlayerStays_ThreeSavedStarsHideTheCounter_NoTouchControlNoButtons_FourByThreeLetterboxes()
+    public void WithoutASkinThePlayerStays_ThreeSavedStarsHideTheCounter_NoTouchControlNoButtons_FourByThreeLetterboxes()
     {
         PlayerPrefs.SetInt("startsCount1", 3);
         Screen.SetResolution(1024, 768, false);
@@ -123,7 +123,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J3_CoinsCountToThreeAndFinishSavesThreeStarsAndLoadsTheNextLevel()
+    public void CoinsCountToThreeAndFinishSavesThreeStarsAndLoadsTheNextLevel()
     {
         var level = PlayLevel(1);
         var counter = Player.GetComponent<BallChar>().Coins_UI;
@@ -151,7 +151,7 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(1, 1)]
     [InlineData(2, 2)]
-    public void J3_FewerCoinsSaveFewerStars(int coins, int stars)
+    public void FewerCoinsSaveFewerStars(int coins, int stars)
     {
         var level = PlayLevel(1);
         foreach (var coin in level.Coins.Take(coins))
@@ -162,7 +162,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J4_LandingOnABeeBouncesAndADeathObjectKillsAndReloadsTheLevel()
+    public void LandingOnABeeBouncesAndADeathObjectKillsAndReloadsTheLevel()
     {
         var level = PlayLevel();
         var player = Player;
@@ -187,7 +187,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J4_ABeeMetFromTheSideKills_NothingKillsAfterFinish_BeesTurnAtWaypoints()
+    public void ABeeMetFromTheSideKills_NothingKillsAfterFinish_BeesTurnAtWaypoints()
     {
         var level = PlayLevel();
         var bee = level.Bee.GetComponent<Rigidbody2D>();
@@ -210,7 +210,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J4_WaterFallsToDeathAndAFishLeapsPointsDownAndDiesOnAClick()
+    public void WaterFallsToDeathAndAFishLeapsPointsDownAndDiesOnAClick()
     {
         var level = PlayLevel();
         var water = Scenes.Solid(Scenes.Make("Water", 0, 3));
@@ -240,7 +240,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J5_SpringWebTrapAndCustomItem()
+    public void SpringWebTrapAndCustomItem()
     {
         var level = PlayLevel();
         var player = Player;
@@ -289,7 +289,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J5_ACollectedItemIsGoneAtTheNextLoad_EffectsExpire_APortalLoadsItsScene()
+    public void ACollectedItemIsGoneAtTheNextLoad_EffectsExpire_APortalLoadsItsScene()
     {
         var level = PlayLevel();
         PlayerPrefs.SetInt("CustomItem5", 1);

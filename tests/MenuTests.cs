@@ -17,7 +17,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_NamedTriggersAndAThreeCoinFinishReportAchievements_TheButtonShowsThem()
+    public void NamedTriggersAndAThreeCoinFinishReportAchievements_TheButtonShowsThem()
     {
         var level = PlayLevel();
         foreach (var name in new[] { "Easter", "CandyLand", "DarkTime", "Snow", "EndGame" })
@@ -50,7 +50,7 @@ public class MenuTests : GameTest
     [InlineData(26, "CustomItem1 CustomItem2 CustomSkin1", 35)]
     [InlineData(61, "CustomItem1 CustomItem2 CustomSkin1 CustomItem3 CustomItem4 CustomSkin3", 81)]
     [InlineData(75, "CustomItem1 CustomItem2 CustomSkin1 CustomItem3 CustomItem4 CustomSkin3 CustomItem9", 100)]
-    public void J6_StarTotalsUnlockRewardsAndReportAPercentage(int stars, string unlocked, int percent)
+    public void StarTotalsUnlockRewardsAndReportAPercentage(int stars, string unlocked, int percent)
     {
         for (int level = 1; stars > 0; level++, stars -= 3)
             Data.SaveData(level, true, Math.Min(stars, 3));
@@ -66,7 +66,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_SavedProgressSetsTheLevelIcons_ALongPressLoadsNothingButTheNextTapLoads()
+    public void SavedProgressSetsTheLevelIcons_ALongPressLoadsNothingButTheNextTapLoads()
     {
         Data.SaveData(1, true, 3);
         var levels = PlayMenu().Levels;
@@ -85,14 +85,14 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData(1, "OneStar")]
     [InlineData(2, "TwoStars")]
-    public void J7_OneOrTwoSavedStarsPickTheirSprite(int stars, string sprite)
+    public void OneOrTwoSavedStarsPickTheirSprite(int stars, string sprite)
     {
         Data.SaveData(1, true, stars);
         Assert.Equal(sprite, PlayMenu().Levels.levelList[0].Stats.sprite.name);
     }
 
     [Fact]
-    public void J7_LockedLevelsLoadNothing_LevelTriggerLoadsAnUnlockedOne()
+    public void LockedLevelsLoadNothing_LevelTriggerLoadsAnUnlockedOne()
     {
         var levels = PlayMenu().Levels.levelList;
         Assert.False(levels[1].Stats.gameObject.activeSelf);
@@ -108,7 +108,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_LevelButtonsLoadTheirScenesOnAClick()
+    public void LevelButtonsLoadTheirScenesOnAClick()
     {
         PlayLevel();
         Host.Press("Pause");
@@ -137,7 +137,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_ArrowsMoveTheSelection_SubmitOpensOptions_CancelReturns()
+    public void ArrowsMoveTheSelection_SubmitOpensOptions_CancelReturns()
     {
         var keys = PlayMenu().Keys;
         var first = keys.TargetButton.GetComponent<Animator>();
@@ -165,7 +165,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_SubmenusSelectTheirFirstButton_LeftAndRightMove_BackButtonsAndCancelReturn()
+    public void SubmenusSelectTheirFirstButton_LeftAndRightMove_BackButtonsAndCancelReturn()
     {
         var menu = PlayMenu();
         var keys = menu.Keys;
@@ -208,7 +208,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_ButtonsStartOnceQuitSetTheScreenAndVolumeAndLoadScenes()
+    public void ButtonsStartOnceQuitSetTheScreenAndVolumeAndLoadScenes()
     {
         var menu = PlayMenu();
         menu.Button("HD").Trigger();
@@ -246,7 +246,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_SkinsAndAttachmentsCycle_TheNextLevelStartsWithThem()
+    public void SkinsAndAttachmentsCycle_TheNextLevelStartsWithThem()
     {
         PlayerPrefs.SetInt("CustomSkin2", 1);
         PlayerPrefs.SetInt("CustomItem1", 1);
@@ -277,7 +277,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_TheMenuRestoresTheSavedChoice_CyclesWrap_LockedEntriesChangeNothing_KBOYPicksOnce()
+    public void TheMenuRestoresTheSavedChoice_CyclesWrap_LockedEntriesChangeNothing_KBOYPicksOnce()
     {
         PlayerPrefs.SetInt("CustomSkin3", 1);
         PlayerPrefs.SetInt("CustomItem2", 1);
@@ -317,7 +317,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_PauseStopsTimeAndRestartWhilePausedGoesToAnUnpausedMainMenu()
+    public void PauseStopsTimeAndRestartWhilePausedGoesToAnUnpausedMainMenu()
     {
         PlayLevel();
         Host.Press("Pause");
@@ -334,7 +334,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_RestartWhileRunningReloads_ContinueResumes_ReplayReloadsUnpaused()
+    public void RestartWhileRunningReloads_ContinueResumes_ReplayReloadsUnpaused()
     {
         var level = PlayLevel();
         Host.Press("Restart");
@@ -353,7 +353,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_PauseScriptShowsAndHidesAndItsRestartLeavesOnlyWhilePaused()
+    public void PauseScriptShowsAndHidesAndItsRestartLeavesOnlyWhilePaused()
     {
         Host.Play(Scenes.Build, 3);
         var pause = Scenes.Make("Pause", 0, 0);
