@@ -149,7 +149,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         Vector3 world;
-        Transform up;
+        Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localScale = new Vector3(1, 1, 1);
 
@@ -168,11 +168,11 @@ namespace UnityEngine
 
         public Transform parent
         {
-            get => up;
+            get => parentTransform;
             set
             {
-                up?.children.Remove(this);
-                up = value;
+                parentTransform?.children.Remove(this);
+                parentTransform = value;
                 value?.children.Add(this);
             }
         }
